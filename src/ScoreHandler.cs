@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class ScoreHandler : MonoBehaviour {
+	// Use this for initialization
+	private float currentScore;
+	private float multiplikator = 1;
+	public float Multiplier { get{ return multiplikator; } set{multiplikator = value; }}
+	public int CurrentScore { get { return Mathf.FloorToInt(currentScore) ;} }
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		gameObject.GetComponent<GUIText>().text = Mathf.FloorToInt(currentScore).ToString() + " Spacepoints!";
+	}
+	public void addScore(float amount)
+	{
+	 	currentScore += amount * multiplikator;
+	}
+}
