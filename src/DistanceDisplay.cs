@@ -12,6 +12,6 @@ public class DistanceDisplay : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		float distance = Mathf.Abs(mainCameraTransform.position.z-startPosition.z);
-		gameObject.GetComponent<GUIText>().text = Mathf.FloorToInt(distance).ToString() + "meters";
+		gameObject.GetComponent<GUIText>().text = Mathf.FloorToInt(distance).ToString() + " meters";
 	}
 }
