@@ -3,21 +3,19 @@ using UnityEngine;
 using Xunit;
 
 public class CombatTests : Play {
-	static float LazorSpeed(string charge) {
+	static float LazorSpeed(string charge, float size) {
 		Load("Space");
 		Run(charge);
 		Run("1");
-		return Tagged("Bullet").Max(b => b.rigidbody.velocity.z);
+		return Tagged("Bullet").Single(b => b.transform.localScale.x == size).rigidbody.velocity.z;
 	}
 
 	[Fact]
 	public void ChargedShotFiresLazorsAheadFasterWithMoreCharge() {
-		float half = LazorSpeed("25 Fire");
-		GameObject[] lazors = Tagged("Bullet");
-		Assert.Equal(2, lazors.Length);
-		Assert.All(lazors, l => Assert.True(l.transform.position.z > Ship.transform.position.z + 2));
-		Assert.Equal(130, half, 1);
-		Assert.Equal(140, LazorSpeed("60 Fire"), 1);
+		Assert.Equal(130, LazorSpeed("25 Fire", 1), 1);
+		Assert.Equal(130, LazorSpeed("25 Fire", 2), 1);
+		Assert.All(Tagged("Bullet"), l => Assert.True(l.transform.position.z > Ship.transform.position.z + 2));
+		Assert.Equal(140, LazorSpeed("60 Fire", 2), 1);
 	}
 
 	[Fact]

@@ -4,7 +4,7 @@ using Xunit;
 public class FlyTests : Play {
 	[Fact]
 	public void ShipAdvancesTwoUnitsAStepAndSteers() {
-		Load("Space");
+		Load("PlanetSide");
 		Run("1");
 		float z = Ship.transform.position.z;
 		Run("10 Horizontal=1");
@@ -15,7 +15,7 @@ public class FlyTests : Play {
 
 	[Fact]
 	public void BoostIsClampedThenDriftsBack() {
-		Load("Space");
+		Load("PlanetSide");
 		Run("20 Boost=-1");
 		float z = Ship.transform.position.z;
 		Run("1 Boost=-1");
@@ -32,7 +32,7 @@ public class FlyTests : Play {
 
 	[Fact]
 	public void HardTurnRollsWhileHeldAndDoublePressBarrelRolls() {
-		Load("Space");
+		Load("PlanetSide");
 		Run("100 HardLeft");
 		Assert.InRange(Quaternion.Angle(Ship.transform.rotation, Quaternion.AngleAxis(90, Vector3.forward)), 0, 1);
 		Run("150");
@@ -46,12 +46,12 @@ public class FlyTests : Play {
 
 	[Fact]
 	public void InvertedFlipsVertical() {
-		Load("Space");
+		Load("PlanetSide");
 		Run("5 Vertical=1");
-		Assert.True(Ship.transform.position.y > 0.5f);
+		Assert.True(Ship.transform.position.y > 15.5f);
 		Run("1 Inverted");
 		Run("20 Vertical=1");
-		Assert.True(Ship.transform.position.y < -1);
+		Assert.True(Ship.transform.position.y < 14);
 	}
 
 	[Fact]
@@ -65,7 +65,7 @@ public class FlyTests : Play {
 
 	[Fact]
 	public void ShipStaysWithinTheLevelAroundTheCamera() {
-		Load("Space");
+		Load("PlanetSide");
 		Run("200 Vertical=1");
 		float above = Ship.transform.position.y - Camera.main.transform.position.y;
 		Assert.InRange(above, 9.8f, 10.2f);

@@ -29,7 +29,7 @@ public abstract class Play {
 
 	protected static GameObject FirstEnemy() {
 		for (int frame = 0; frame < 1000 && Tagged("Enemy").Length == 0; frame++)
-			Run("1");
+			Run("1 Boost=1");
 		return Tagged("Enemy").First();
 	}
 
