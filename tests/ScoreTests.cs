@@ -37,7 +37,7 @@ public class ScoreTests : Play, IDisposable {
 
 	[Fact]
 	public void MenuShowsThePostedScoresHighestFirst() {
-		server = Process.Start(new ProcessStartInfo("dotnet", $"ScoreServer.dll {port}") { RedirectStandardOutput = true });
+		server = Process.Start(new ProcessStartInfo("dotnet", $"{AppContext.BaseDirectory}ScoreServer.dll {port}") { RedirectStandardOutput = true });
 		server.StandardOutput.ReadLine();
 		Assert.Equal(HttpStatusCode.OK, Post("alice", 120, StaticUtilities.Md5Sum("alice120YOUR_SECRET_KEY")));
 		Assert.Equal(HttpStatusCode.OK, Post("bob", 300, StaticUtilities.Md5Sum("bob300YOUR_SECRET_KEY")));

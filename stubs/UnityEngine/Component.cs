@@ -55,5 +55,5 @@ public class RangeAttribute : Attribute {
 	public RangeAttribute(float min, float max) { }
 }
 
-public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+public enum SendMessageOptions { DontRequireReceiver }
 public enum PrimitiveType { Cube }

@@ -42,8 +42,8 @@ public struct RaycastHit {
 	public Collider collider;
 }
 
-public enum ForceMode { Force, Impulse }
-public enum RigidbodyConstraints { None, FreezeAll }
+public enum ForceMode { Impulse }
+public enum RigidbodyConstraints { None }
 
 public static class Physics {
 	static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();

@@ -42,5 +42,4 @@ public struct Vector3 {
 	public static Vector3 operator *(float f, Vector3 a) { return a * f; }
 	public static Vector3 operator /(Vector3 a, float f) { return new Vector3(a.x / f, a.y / f, a.z / f); }
 	public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
-	public override string ToString() { return $"({x:F2}, {y:F2}, {z:F2})"; }
 }
