@@ -107,7 +107,7 @@ public static class Levels {
 		lazor.transform.localScale = new Vector3(1, 1, length);
 		Body(lazor, mass, false);
 		BulletHandler bullet = lazor.AddComponent<BulletHandler>();
-		bullet.lifetime = 2;
+		bullet.lifetime = 3;
 		bullet.hitParticles = Particles("Sparks");
 		return lazor;
 	}

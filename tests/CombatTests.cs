@@ -26,10 +26,11 @@ public class CombatTests : Play {
 		GameObject[] lazors = Tagged("Bullet");
 		foreach (GameObject lazor in lazors)
 			lazor.transform.position += Vector3.right * 50;
-		Run("99");
+		Run("149");
 		Assert.All(lazors, l => Assert.True(l != null));
 		Run("3");
 		Assert.All(lazors, l => Assert.True(l == null));
+		Load("Space");
 		Run("30");
 		Shoot(Tagged("Obstacle").First());
 		Assert.NotNull(GameObject.Find("Sparks"));

@@ -6,7 +6,7 @@ public class FlowTests : Play {
 	public void ShootingAMenuTargetLoadsItsLevel() {
 		Load("MainMenu");
 		Run("20 Fire");
-		for (int frame = 0; frame < 300 && Application.loadedLevelName == "MainMenu"; frame++)
+		for (int frame = 0; frame < 160 && Application.loadedLevelName == "MainMenu"; frame++)
 			Run("1");
 		Assert.Equal("Space", Application.loadedLevelName);
 	}
