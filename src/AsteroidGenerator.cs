@@ -34,7 +34,7 @@ public class AsteroidGenerator : MonoBehaviour {
 			if(currentHeight > 10)
 				currentHeight -= currentTimer;
 			GameObject newAsteroid = Instantiate(asteroid,
-			                           GetRandomPosition(mainCamera.transform.position + Vector3.forward * creationDistance,maxWidth,maxHeight),mainCamera.transform.rotation) as GameObject;
+			                           GetRandomPosition(mainCamera.transform.position + Vector3.forward * creationDistance,currentWidth,currentHeight),mainCamera.transform.rotation) as GameObject;
 			newAsteroid.transform.localScale = Vector3.one * Random.Range(1f,2f);
 			newAsteroid.rigidbody.AddTorque(Random.insideUnitSphere*10,ForceMode.Impulse);
 		}

@@ -15,7 +15,7 @@ public class DropThingOnDestroy : MonoBehaviour {
 	
 	void OnDestroy ()
 	{
-		if (thingToDrop != null && Random.value < dropChance)
+		if (thingToDrop != null && !Application.isLoadingLevel && Random.value < dropChance)
 		{
 			GameObject newThing = Instantiate(thingToDrop,transform.position,gameObject.transform.rotation) as GameObject;
 			newThing.rigidbody.isKinematic = false;

@@ -25,10 +25,10 @@ public class LivesHandler : MonoBehaviour {
 	}
 	void LifeChanger(GameObject e , float newLife)
 	{
-		newLife = newLife/startLives * 100;
+		float shields = newLife/startLives * 100;
 		if(e.tag == "Player")
 		{
-			livesText.text = "Shields at: "+newLife +"%";
+			livesText.text = "Shields at: "+shields +"%";
 		}
 		if(newLife <= 2 )
 			livesText.color = Color.red;

@@ -17,7 +17,7 @@ public class PlaceSomeEnemies : MonoBehaviour {
 		}
 		elapsedTimeSinceSpawn = 0;
 		mainCamera = Camera.main;
-		widthHeight = new Vector2(GameSettings.MaxHeight ,GameSettings.LevelWidth);
+		widthHeight = new Vector2(GameSettings.LevelWidth ,GameSettings.MaxHeight);
 		allButPlaneLayer = 1 << 8;
 		allButPlaneLayer = ~allButPlaneLayer; 
 	}

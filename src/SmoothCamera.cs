@@ -18,7 +18,7 @@ public class SmoothCamera : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The lateral follow rate grows with the horizontal gap, so a distant ship is caught faster.
+	/// The lateral and vertical follow rates grow with their gaps, so a distant ship is caught faster.
 	/// Depth closes at the fixed rate.
 	/// </summary>
 	void Update () {
@@ -30,7 +30,7 @@ public class SmoothCamera : MonoBehaviour {
 
 				Mathf.Lerp(this.transform.position.y, target.position.y + this.height, 
 				           Time.deltaTime *
-				           (Mathf.Abs(target.transform.position.x - this.transform.position.x))),
+				           (Mathf.Abs(target.transform.position.y + this.height - this.transform.position.y))),
 
 				Mathf.Lerp(this.transform.position.z, target.position.z - depthDistance, rate * Time.deltaTime));
 		}

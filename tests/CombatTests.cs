@@ -45,6 +45,16 @@ public class CombatTests : Play {
 		GameObject[] asteroids = Tagged("Obstacle");
 		Assert.NotEmpty(asteroids);
 		Assert.All(asteroids, a => Assert.True(a.transform.position.z > Camera.main.transform.position.z + 100));
+		Load("Space");
+		AsteroidGenerator field = GameObject.Find("AsteroidField").GetComponent<AsteroidGenerator>();
+		field.maxWidth = 30;
+		field.maxHeight = 20;
+		Run("550");
+		asteroids = Tagged("Obstacle");
+		Run("100");
+		GameObject[] narrowed = Tagged("Obstacle").Except(asteroids).Where(a => a.transform.position.z > Camera.main.transform.position.z + 100).ToArray();
+		Assert.NotEmpty(narrowed);
+		Assert.All(narrowed, a => Assert.True(Mathf.Abs(a.transform.position.x) <= 10 && Mathf.Abs(a.transform.position.y) <= 5));
 	}
 
 	[Fact]
@@ -79,7 +89,7 @@ public class CombatTests : Play {
 		Place("Obstacle", Ship.transform.position + Vector3.forward * 3);
 		Run("3");
 		Assert.Equal("Shields at: 80%", Text("LivesText"));
-		Assert.Equal(Color.green, GameObject.Find("LivesText").guiText.color);
+		Assert.Equal(Color.yellow, GameObject.Find("LivesText").guiText.color);
 		for (int hit = 2; hit <= 5; hit++) {
 			Place("Obstacle", Ship.transform.position + Vector3.forward * 3);
 			Run("3");

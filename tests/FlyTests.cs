@@ -66,6 +66,7 @@ public class FlyTests : Play {
 	[Fact]
 	public void ShipStaysWithinTheLevelAroundTheCamera() {
 		Load("PlanetSide");
+		Camera.main.GetComponent<SmoothCamera>().target = null;
 		Run("200 Vertical=1");
 		float above = Ship.transform.position.y - Camera.main.transform.position.y;
 		Assert.InRange(above, 9.8f, 10.2f);

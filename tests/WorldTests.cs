@@ -24,6 +24,8 @@ public class WorldTests : Play {
 		Vector3 enemy = FirstEnemy().transform.position;
 		Assert.InRange(enemy.z - Camera.main.transform.position.z, 120, 180);
 		Assert.InRange(enemy.y, 1, GameSettings.MaxHeight);
+		Run("200 Boost=1");
+		Assert.All(Tagged("Enemy"), e => Assert.InRange(e.transform.position.x, -GameSettings.LevelWidth / 2, GameSettings.LevelWidth / 2));
 	}
 
 	[Fact]
@@ -50,6 +52,8 @@ public class WorldTests : Play {
 	[Fact]
 	public void CameraFollowsTheShip() {
 		Load("Space");
+		Run("100 Vertical=1");
+		Assert.InRange(Ship.transform.position.y - Camera.main.transform.position.y, 0, 5);
 		Run("100 Horizontal=1");
 		Vector3 camera = Camera.main.transform.position, ship = Ship.transform.position;
 		Assert.InRange(ship.x - camera.x, 0, 5);
