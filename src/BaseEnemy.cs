@@ -11,13 +11,13 @@ public class BaseEnemy : MonoBehaviour {
 	public float shotInterval = 1;
 	public const float detectionDistance = float.PositiveInfinity;
 	private GameObject[] mainPlayers;
-	private GameObject closestPlaya;
-	private Quaternion initalRotation;
+	private GameObject closestPlayer;
+	private Quaternion initialRotation;
 	private float timeSinceLastShot;
 	// Use this for initialization
 	void Start () {
 		mainPlayers = GameObject.FindGameObjectsWithTag("Player");
-		initalRotation = transform.rotation;
+		initialRotation = transform.rotation;
 		timeSinceLastShot = shotInterval;
 	}
 	
@@ -29,20 +29,20 @@ public class BaseEnemy : MonoBehaviour {
 		}
 		if(mainPlayers != null)
 		{
-			closestPlaya = null;
+			closestPlayer = null;
 			float closestDistance = Mathf.Infinity;
 			 foreach (GameObject player in mainPlayers)
 			{
 				if(player != null)
 				if(Vector3.Distance(player.transform.position,transform.position) < closestDistance)
 				{
-					closestPlaya = player;
+					closestPlayer = player;
 					closestDistance = Vector3.Distance(player.transform.position,transform.position);
 				}
 			}
-			if(closestPlaya != null)
+			if(closestPlayer != null)
 			{
-				Quaternion targetRotation = Quaternion.LookRotation(Vector3.Normalize(closestPlaya.transform.position-gameObject.transform.position));
+				Quaternion targetRotation = Quaternion.LookRotation(Vector3.Normalize(closestPlayer.transform.position-gameObject.transform.position));
 				transform.rotation = Quaternion.Slerp( transform.rotation, targetRotation, Time.deltaTime * turnSpeed);
 				OnFire(1);
 			}

@@ -31,7 +31,7 @@ public class CityBlockGenerator : MonoBehaviour {
 		{
 			
 			float centerDeviation = Random.Range(-deviation,deviation);
-			CreateShit((Vector3)currentPosition,centerDeviation);	
+			CreateBuilding((Vector3)currentPosition,centerDeviation);	
 			if(currentPosition.x +blockWidth+ alleyWidth >= Camera.main.transform.position.x+cityWidth/2)
 			{
 				//street;
@@ -47,7 +47,7 @@ public class CityBlockGenerator : MonoBehaviour {
 		}
 	
 	}
-	void CreateShit(Vector3 placementPosition, float scalingFactor)
+	void CreateBuilding(Vector3 placementPosition, float scalingFactor)
 	{
 		GameObject newThing = Instantiate(buildingPrefab,
 		                                     new Vector3(placementPosition.x,0,placementPosition.y),

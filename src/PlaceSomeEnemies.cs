@@ -37,10 +37,10 @@ public class PlaceSomeEnemies : MonoBehaviour {
 				if(Physics.Raycast(spawnPosition,Vector3.down, out hit, widthHeight.y*2 , allButPlaneLayer))
 				{
 					GameObject hitObject = hit.collider.transform.root.gameObject;
-					float asteroidnos = hitObject.transform.localScale.y;
-					if(asteroidnos < widthHeight.y/2)
+					float hitHeight = hitObject.transform.localScale.y;
+					if(hitHeight < widthHeight.y/2)
 					{
-						spawnPosition.y = Random.Range(asteroidnos,widthHeight.y);
+						spawnPosition.y = Random.Range(hitHeight,widthHeight.y);
 						SpawnEnemy(spawnPosition);
 					}
 				}

@@ -3,8 +3,8 @@ using UnityEngine;
 public class ScoreHandler : MonoBehaviour {
 	// Use this for initialization
 	private float currentScore;
-	private float multiplikator = 1;
-	public float Multiplier { get{ return multiplikator; } set{multiplikator = value; }}
+	private float multiplier = 1;
+	public float Multiplier { get{ return multiplier; } set{multiplier = value; }}
 	public int CurrentScore { get { return Mathf.FloorToInt(currentScore) ;} }
 	void Start () {
 	
@@ -16,6 +16,6 @@ public class ScoreHandler : MonoBehaviour {
 	}
 	public void addScore(float amount)
 	{
-	 	currentScore += amount * multiplikator;
+	 	currentScore += amount * multiplier;
 	}
 }
