@@ -22,7 +22,7 @@ public class BulletHandler : MonoBehaviour {
 	{
 	    if(hitParticles != null)
 		{
-			ParticleSystem curPart = Instantiate(hitParticles,transform.position,transform.rotation) as ParticleSystem; 
+			Instantiate(hitParticles,transform.position,transform.rotation);
 		}
 		Destroy(gameObject);
 	}

@@ -31,7 +31,7 @@ public class CityBlockGenerator : MonoBehaviour {
 		{
 			
 			float centerDeviation = Random.Range(-deviation,deviation);
-			CreateBuilding((Vector3)currentPosition,centerDeviation);	
+			CreateBuilding(currentPosition,centerDeviation);	
 			if(currentPosition.x +blockWidth+ alleyWidth >= Camera.main.transform.position.x+cityWidth/2)
 			{
 				//street;

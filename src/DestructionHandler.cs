@@ -37,7 +37,7 @@ public class DestructionHandler : MonoBehaviour {
 					Debug.LogError("Someone forgot the score handler again!");
 			}
 			BroadcastMessage("BlastIntoSpace",new Vector2(baseXplosionForce,baseXplosionRadius) ,SendMessageOptions.DontRequireReceiver);
-			ParticleSystem particles = Instantiate(splosions,transform.position,transform.rotation) as ParticleSystem;
+			Instantiate(splosions,transform.position,transform.rotation);
 			for(int i = 0 ; i < numberOfBits ; i++)
 			{
 				asteroidBits = Instantiate(gameObject, transform.position + Random.onUnitSphere, transform.rotation) as GameObject;

@@ -54,9 +54,9 @@ public class PlaceSomeEnemies : MonoBehaviour {
 	}
 	void SpawnEnemy(Vector3 enemyPosition)
 	{
-		GameObject newEnemy = Instantiate(enemyPrefab,
-		                               enemyPosition,
-		                               Quaternion.identity) as GameObject;
+		Instantiate(enemyPrefab,
+		            enemyPosition,
+		            Quaternion.identity);
 	
 	}
 
